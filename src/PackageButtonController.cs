@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.Purchasing;
 
 public class PackageButtonController : MonoBehaviour
 {
@@ -37,7 +38,15 @@ public class PackageButtonController : MonoBehaviour
 
 	public void Clicked()
 	{
-
+		if (!Billing.Purchase(new Product(m_packageKey)))
+		{
+			Debug.Log("Purchase not paid: " + m_packageKey);
+			return;
+		}
+		if (rewardCount > 0)
+		{
+			TemplateHelpers.CoinsPurchased(rewardCount);
+		}
 	}
 
 	public void SpecialPurchase()
