@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// grows what is left of the board, with its balls, back to the level's full size
+// stretches what is left of the board, with its balls, back to the level's full size
 public class BoardScaler : MonoBehaviour
 {
 	public Rect fullSize;
@@ -16,7 +16,7 @@ public class BoardScaler : MonoBehaviour
 	private Vector3[] startBalls;
 	private Vector3 from;
 	private Vector3 to;
-	private float scale = 1;
+	private Vector2 scale = Vector2.zero;
 	private float time;
 	private bool scaling;
 
@@ -28,7 +28,7 @@ public class BoardScaler : MonoBehaviour
 	public float ScaleUp(List<Vector3> verts)
 	{
 		Rect box = geometry.BoundingBox(verts);
-		scale = Mathf.Min(fullSize.width / box.width, fullSize.height / box.height);
+		scale = new Vector2(fullSize.width / box.width, fullSize.height / box.height);
 		from = box.center;
 		to = fullSize.center;
 		startVerts = verts;
@@ -38,12 +38,14 @@ public class BoardScaler : MonoBehaviour
 			startBalls[i] = balls[i].transform.position;
 		time = 0;
 		scaling = true;
-		return (scale - 1) * Mathf.Max(box.width, box.height);
+		return Mathf.Max(fullSize.width - box.width, fullSize.height - box.height);
 	}
 
 	private Vector3 Grow(Vector3 p, float t)
 	{
-		Vector3 moved = from + (p - from) * (1 + (scale - 1) * t) + (to - from) * t;
+		Vector3 moved = from + (to - from) * t;
+		moved.x += (p.x - from.x) * (1 + (scale.x - 1) * t);
+		moved.y += (p.y - from.y) * (1 + (scale.y - 1) * t);
 		moved.z = p.z;
 		return moved;
 	}

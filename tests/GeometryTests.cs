@@ -56,5 +56,17 @@ namespace Tests
 			Assert.Equal(new float[] { 0, 0.5f, 1 }, new[] { inOut(0, 0, 1, 2), inOut(1, 0, 1, 2), inOut(2, 0, 1, 2) });
 			Assert.Equal(0.25f, Easing.GetEase(AnimatorHandler.Style.QuadraticIn)(1, 0, 1, 2));
 		}
+	
+		[Fact]
+		public void BladeEndStopsAtTheBorder()
+		{
+			StrokePolygon border = new GameObject().AddComponent<StrokePolygon>();
+			border.vertices = Square();
+			Vector3 passed = new Vector3(-2.3f, 0), short_ = new Vector3(-1, 0);
+			Assert.True(border.isCollission(ref passed, Vector3.zero, Blade.Direction.Left));
+			Assert.Equal(new Vector3(-2, 0), passed);
+			Assert.False(border.isCollission(ref short_, Vector3.zero, Blade.Direction.Left));
+			Assert.Equal(new Vector3(-1, 0), short_);
+		}
 	}
 }

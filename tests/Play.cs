@@ -51,6 +51,36 @@ namespace Tests
 			return Find<GameBoard>();
 		}
 
+		public static T[] All<T>() where T : Component
+		{
+			return Object.FindObjectsOfType<T>();
+		}
+
+		// balls held still at the given places
+		public static void Hold(params Vector3[] places)
+		{
+			BallController[] balls = All<BallController>();
+			for (int i = 0; i < balls.Length; i++)
+			{
+				balls[i].StopMove();
+				balls[i].transform.position = places[i % places.Length];
+			}
+		}
+
+		// a slicer that fires its blade both ways along a and b
+		public static Slicer Aim(Blade.Direction a, Blade.Direction b, int index = 0)
+		{
+			Slicer slicer = All<Slicer>()[index];
+			Example.Scenes.Set(slicer, "aDir", a);
+			Example.Scenes.Set(slicer, "bDir", b);
+			return slicer;
+		}
+
+		public static float Area(GameBoard board)
+		{
+			return new Geometry().Area(board.verts.ToArray());
+		}
+
 		// drag a slicer from where it lies to p (it rides 2 units above the touch) and let go
 		public static void Drag(Slicer slicer, Vector3 p)
 		{
