@@ -52,6 +52,11 @@ namespace Example
 
 		static T[] All<T>() where T : Component { return UnityEngine.Object.FindObjectsOfType<T>(); }
 
+		static object Field(object o, string name)
+		{
+			return o.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(o);
+		}
+
 		static string Points(IEnumerable<Vector3> points) { return string.Join(" ", points.Select(p => p.ToString())); }
 
 		static void Look()
@@ -63,6 +68,7 @@ namespace Example
 				Console.WriteLine("lives: " + string.Join(" ", l.transform.parent.GetComponentsInChildren<Image>().Where(i => i.name.StartsWith("life")).Select(i => i.sprite == null ? "-" : i.sprite.name)));
 			foreach (PerfectController p in All<PerfectController>())
 				Console.WriteLine("perfects: " + string.Join("", p.transform.parent.GetComponentsInChildren<Animator>().Select(a => a.GetBool("State") ? "#" : ".")));
+			foreach (Image icon in All<Image>().Where(i => i.name.EndsWith("icon"))) Console.WriteLine(icon.name + ": " + icon.sprite.name);
 			foreach (Image crown in All<Image>().Where(i => i.name == "crown")) Console.WriteLine("crown shown");
 			foreach (ProgressController p in All<ProgressController>())
 				Console.WriteLine("progress: " + p.GetComponent<Image>().fillAmount.ToString("F2", CultureInfo.InvariantCulture));
@@ -73,9 +79,13 @@ namespace Example
 				Console.WriteLine(item.name + ": " + state + (back.color.g > 1 ? ", selected" : ""));
 			}
 			foreach (GameBoard board in All<GameBoard>())
-				Console.WriteLine("board " + board.ModeName + ": " + Points(board.verts) + " area " + new Geometry().Area(board.verts.ToArray()).ToString("F2", CultureInfo.InvariantCulture));
-			foreach (BallController ball in All<BallController>()) Console.WriteLine("ball at " + ball.transform.position);
-			foreach (Slicer s in All<Slicer>()) Console.WriteLine("slicer at " + s.transform.position);
+				Console.WriteLine("high score " + board.ModeName + ": " + TemplateHelpers.GetHighScore(board.ModeName) + "\n" +"board " + board.ModeName + ": " + Points(board.verts) + " area " + new Geometry().Area(board.verts.ToArray()).ToString("F2", CultureInfo.InvariantCulture));
+			foreach (BallController ball in All<BallController>()) Console.WriteLine("ball at " + ball.transform.position + " speed " + ball.GetComponent<Rigidbody2D>().velocity.magnitude.ToString("F1", CultureInfo.InvariantCulture));
+			foreach (Slicer s in All<Slicer>())
+			{
+				GameObject guide = (GameObject)Field(s, "rotationGuide");
+				Console.WriteLine("slicer at " + s.transform.position + " cuts " + Field(s, "aDir") + "-" + Field(s, "bDir") + (guide != null && guide.activeSelf ? ", turns" : ""));
+			}
 			foreach (Blade blade in All<Blade>()) Console.WriteLine("blade " + Points(blade.GetComponent<StrokePolygon>().vertices));
 		}
 	}

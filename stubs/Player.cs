@@ -16,9 +16,9 @@ namespace UnityEngine
 		private static bool down, up;
 		private static GameObject touched;
 
-		public static void Press(Vector3 world) { Move(world); down = true; Input.held = true; }
+		public static void Press(Vector3 world) { Move(world); down = true; }
 		public static void Move(Vector3 world) { Input.mousePosition = Camera.main.WorldToScreenPoint(world); }
-		public static void Release() { up = true; Input.held = false; }
+		public static void Release() { up = true; }
 		public static void Key(KeyCode key) { Input.keys.Add(key); }
 
 		public static void Wait(float seconds)
@@ -111,7 +111,6 @@ namespace UnityEngine
 	public static class Input
 	{
 		internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
-		internal static bool held;
 		public static Vector3 mousePosition;
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
 	}

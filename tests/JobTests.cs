@@ -1,7 +1,6 @@
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Purchasing;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using static Tests.Play;
@@ -14,12 +13,7 @@ namespace Tests
 		[Fact]
 		public void SplashLoadsGamePlayAfterThreeSeconds()
 		{
-			log.Clear();
-			Player.print = log.Add;
-			Example.Scenes.Register();
-			SceneManager.LoadScene("Splash");
-			Player.Frame(0);
-			Player.Wait(2.9f);
+			Load("Splash", 2.9f);
 			Assert.DoesNotContain("scene: GamePlay", log);
 			Player.Wait(0.2f);
 			Assert.Contains("scene: GamePlay", log);
@@ -236,7 +230,9 @@ namespace Tests
 				Player.Wait(2f);
 				Click("pause");
 				Click("quit");
-				if (game < 2) Click("home");
+				if (game == 2) break;
+				Assert.Null(Find<Button>("rate"));
+				Click("home");
 			}
 			Assert.Equal(1, TemplateHelpers.GetHighScore("arcade"));
 			Assert.Equal(0, TemplateHelpers.GetHighScore("triplet"));
@@ -287,7 +283,6 @@ namespace Tests
 			Billing.paying = true;
 			Click("coins_100");
 			Click("remove_ads");
-			Billing.paying = false;
 			Assert.Equal(100, TemplateHelpers.GetCoins());
 		}
 

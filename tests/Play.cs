@@ -14,17 +14,18 @@ namespace Tests
 	{
 		public static readonly List<string> log = new List<string>();
 
-		public static void Load(int seed = 1)
+		public static void Load(string scene = "GamePlay", float wait = 1.5f)
 		{
 			PlayerPrefs.DeleteAll();
 			Time.timeScale = 1;
-			UnityEngine.Random.InitState(seed);
+			UnityEngine.Purchasing.Billing.paying = false;
+			UnityEngine.Random.InitState(1);
 			log.Clear();
 			Player.print = log.Add;
 			Example.Scenes.Register();
-			SceneManager.LoadScene("GamePlay");
+			SceneManager.LoadScene(scene);
 			Player.Frame(0);
-			Player.Wait(1.5f);
+			Player.Wait(wait);
 		}
 
 		public static T Find<T>(string name = null) where T : Component
