@@ -84,8 +84,9 @@ namespace Example
 			foreach (Slicer s in All<Slicer>())
 			{
 				GameObject guide = (GameObject)Field(s, "rotationGuide");
-				Console.WriteLine("slicer at " + s.transform.position + " cuts " + Field(s, "aDir") + "-" + Field(s, "bDir") + (guide != null && guide.activeSelf ? ", turns" : ""));
+				Console.WriteLine("slicer " + s.SlicerImage.name + " at " + s.transform.position + " cuts " + Field(s, "aDir") + "-" + Field(s, "bDir") + (guide != null && guide.activeSelf ? ", turns" : ""));
 			}
+			foreach (ParticleSystem effect in All<ParticleSystem>().Where(p => !p.isStopped)) Console.WriteLine("effect " + effect.name + " at " + effect.transform.position);
 			foreach (Blade blade in All<Blade>()) Console.WriteLine("blade " + Points(blade.GetComponent<StrokePolygon>().vertices));
 		}
 	}

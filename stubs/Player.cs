@@ -147,7 +147,7 @@ namespace UnityEngine
 	{
 		public float orthographicSize = 5;
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
-		public static Camera main { get { return Object.FindObjectsOfType<Camera>().Length > 0 ? Object.FindObjectsOfType<Camera>()[0] : null; } }
+		public static Camera main { get { Camera[] cameras = Object.FindObjectsOfType<Camera>(); return cameras.Length > 0 ? cameras[0] : null; } }
 		private float PixelsPerUnit { get { return Screen.height / (orthographicSize * 2); } }
 
 		public Vector3 WorldToScreenPoint(Vector3 p)
