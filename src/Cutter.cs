@@ -60,7 +60,7 @@ public class Cutter
 		float bestDistance = float.MaxValue;
 		for (int i = 0; i < outline.Count; i++)
 		{
-			float d = DistanceToSegment(p, outline[i], outline[(i + 1) % outline.Count]);
+			float d = geometry.DistanceToSegment(p, outline[i], outline[(i + 1) % outline.Count]);
 			if (d < bestDistance)
 			{
 				bestDistance = d;
@@ -68,14 +68,6 @@ public class Cutter
 			}
 		}
 		return best;
-	}
-
-	private static float DistanceToSegment(Vector3 p, Vector3 a, Vector3 b)
-	{
-		float dx = b.x - a.x, dy = b.y - a.y;
-		float len = dx * dx + dy * dy;
-		float t = len > 0 ? Mathf.Clamp01(((p.x - a.x) * dx + (p.y - a.y) * dy) / len) : 0;
-		return Distance(p, new Vector3(a.x + dx * t, a.y + dy * t));
 	}
 
 	private static float Distance(Vector3 a, Vector3 b)

@@ -56,7 +56,7 @@ public class Geometry
 		return Mathf.Abs(area) / 2;
 	}
 
-	private static float DistanceToSegment(Vector3 p, Vector3 a, Vector3 b)
+	public float DistanceToSegment(Vector3 p, Vector3 a, Vector3 b)
 	{
 		float dx = b.x - a.x, dy = b.y - a.y;
 		float len = dx * dx + dy * dy;
