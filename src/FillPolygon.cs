@@ -32,6 +32,7 @@ public class FillPolygon : MonoBehaviour
 		Vector3[] points = new Vector3[_vertices.Count];
 		for (int i = 0; i < points.Length; i++)
 			points[i] = worldSpace ? transform.InverseTransformPoint(_vertices[i]) : _vertices[i];
+		filter.mesh.Clear();
 		filter.mesh.vertices = points;
 		filter.mesh.triangles = new Triangulator(_vertices).Triangulate();
 	}

@@ -46,8 +46,27 @@ namespace UnityEngine
 
 	public class Mesh : Object
 	{
-		public Vector3[] vertices = new Vector3[0];
+		private Vector3[] _vertices = new Vector3[0];
 		public int[] triangles = new int[0];
+
+		// as in Unity, vertices fewer than the triangles reference are refused
+		public Vector3[] vertices
+		{
+			get { return _vertices; }
+			set
+			{
+				if (System.Array.Exists(triangles, t => t >= value.Length))
+					Debug.LogError("Mesh.vertices is too small.");
+				else
+					_vertices = value;
+			}
+		}
+
+		public void Clear()
+		{
+			_vertices = new Vector3[0];
+			triangles = new int[0];
+		}
 	}
 
 	public class MeshFilter : Component

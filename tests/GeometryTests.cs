@@ -50,6 +50,18 @@ namespace Tests
 		}
 
 		[Fact]
+		public void FillRedrawsWithFewerVertices()
+		{
+			FillPolygon fill = new GameObject().AddComponent<FillPolygon>();
+			fill.vertices = Square();
+			fill.Draw(true);
+			fill.vertices = new List<Vector3> { new Vector3(-2, -2), new Vector3(-2, 0), new Vector3(0, -2) };
+			Assert.Equal(2, fill.Area());
+			fill.vertices = new List<Vector3>();
+			Assert.Equal(0, fill.Area());
+		}
+
+		[Fact]
 		public void QuadraticEasing()
 		{
 			AnimatorHandler.Ease inOut = Easing.GetEase(AnimatorHandler.Style.QuadraticInOut);
