@@ -15,7 +15,7 @@ public class BottomBarController : MonoBehaviour
 
     public void iAPClicked()
     {
-        PageTransition.Instance.TransitTo(5);
+        PageTransition.Instance.TransitTo(TemplateHelpers.IAP_PAGE_ID);
     }
 
     public void ShareClicked()
@@ -26,7 +26,7 @@ public class BottomBarController : MonoBehaviour
     public void ShopClicked()
     {
 
-        PageTransition.Instance.TransitTo(3);
+        PageTransition.Instance.TransitTo(TemplateHelpers.SHOP_PAGE_ID);
     }
 
     public void HiScoreClicked()

@@ -15,7 +15,7 @@ public class CanvasSizer : MonoBehaviour
     {
 
         Vector2 size = canvas.sizeDelta;
-        float hRatio = (float)size.y / Screen.height;
+        float hRatio = size.y / Screen.height;
         float newScreenWidth = Screen.width * hRatio;
 
         size.x = newScreenWidth;

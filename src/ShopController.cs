@@ -25,11 +25,11 @@ public class ShopController : PageController
     }
     public void BackClicked()
     {
-        PageTransition.Instance.TransitTo((int)TemplateHelpers.HOME_PAGE_ID);
+        PageTransition.Instance.TransitTo(TemplateHelpers.HOME_PAGE_ID);
     }
     public void GetClicked()
     {
-        PageTransition.Instance.TransitTo((int)TemplateHelpers.IAP_PAGE_ID);
+        PageTransition.Instance.TransitTo(TemplateHelpers.IAP_PAGE_ID);
     }
     protected override void Back()
     {
