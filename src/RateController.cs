@@ -42,8 +42,7 @@ public class RateController : MonoBehaviour
 
 	public void Tick()
 	{
-		bool flag = Helpers.ShouldShowRated();
-		panel.SetActive(flag);
+		panel.SetActive(Helpers.ShouldShowRated());
 		
 	}
 }
