@@ -65,7 +65,7 @@ public class Blade : MonoBehaviour
 
         CreateLineObject();
 
-        line.userWorldSpace = true;
+        line.useWorldSpace = true;
         line.material = mat;
 
         CreateCollideObject();

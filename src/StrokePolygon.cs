@@ -7,7 +7,7 @@ public class StrokePolygon : MonoBehaviour
 	public bool loop = true;
 	public Color color = Color.white;
 	public Material material;
-	public bool userWorldSpace = true;
+	public bool useWorldSpace = true;
 	public string sortingLayer = "Default";
 	public int sortingOrder;
 
@@ -38,7 +38,7 @@ public class StrokePolygon : MonoBehaviour
 
 	private void Draw()
 	{
-		line.useWorldSpace = userWorldSpace;
+		line.useWorldSpace = useWorldSpace;
 		line.loop = loop;
 		line.startColor = color;
 		line.endColor = color;
